@@ -7,6 +7,7 @@ using UnityEngine;
 public class GameEvent {
     public enum GAME_EVENT_TYPE
     {
+        NONE = -1,
         NORMAL = 0,
         GIVE_GOODS = 1,
         LOST_GOODS = 2,

@@ -854,8 +854,8 @@ public class GameLogic : MonoBehaviour
 	
 	//计算每城市物品价值
 	public void GenerateCityGoods(){		
-		int minGoods = Util.getPercentageInt(ListGoods.Count,PersistenceManager.getParamNullForConfig("CITY_MIN_GOODS_NUMBER"));
-		int maxGoods = Util.getPercentageInt(ListGoods.Count,PersistenceManager.getParamNullForConfig("CITY_MAX_GOODS_NUMBER"));
+		int minGoods = GameEvent.getPercentageInt(ListGoods.Count,PersistenceManager.getParamNullForConfig("CITY_MIN_GOODS_NUMBER"));
+		int maxGoods = GameEvent.getPercentageInt(ListGoods.Count,PersistenceManager.getParamNullForConfig("CITY_MAX_GOODS_NUMBER"));
 		
 		minGoods = minGoods>ListGoods.Count?ListGoods.Count:minGoods;		
 		minGoods = minGoods<0?0:minGoods;

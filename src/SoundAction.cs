@@ -25,7 +25,7 @@ public class SoundAction : MonoBehaviour {
 		if (AudioManager.mEnableAudio) {
 			if(GameObject.Find ("SoundBanBackground")!=null){
 				GameObject.Find ("SoundBanBackground").GetComponent<UITexture>().enabled = false;
-				if(GameManager.gameMainState==GameMainState.MAIN_MENU){
+				if(GameManager.gameMainState==GameManager.GAME_MAINSTATE.MAINMENU){
 					GameManager.audioManager.playAudioBackground(AudioManager.ac_mainMenu,false);
 				}else{
 					GameManager.audioManager.stopAudioBackground();
@@ -44,7 +44,7 @@ public class SoundAction : MonoBehaviour {
 		if (AudioManager.mEnableAudio) {
 			Audio_Background.GetComponent<AudioSource>().enabled = true;
 			Audio_Effect.GetComponent<AudioSource>().enabled = true;
-			if(GameManager.gameMainState==GameMainState.MAIN_MENU){
+			if(GameManager.gameMainState==GameManager.GAME_MAINSTATE.MAINMENU){
 				GameManager.audioManager.playAudioBackground(AudioManager.ac_mainMenu,false);
 			}
 			GameObject.Find ("SoundBanBackground").GetComponent<UITexture>().enabled = false;
