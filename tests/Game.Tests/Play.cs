@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityPlayer;
@@ -73,6 +75,82 @@ namespace Game.Tests
         public static void Set(string key, object value)
         {
             PersistenceManager.setParam(key, value.ToString());
+        }
+
+        public static Player Player
+        {
+            get { return GameManager.gameLogic.getPlayer(); }
+        }
+
+        public static string DialogTitle
+        {
+            get { return Util.Find(GameManager.gameLogic.goDialog, "Title_Dialog").GetComponent<UILabel>().text; }
+        }
+
+        public static string DialogContent
+        {
+            get { return Util.Find(GameManager.gameLogic.goDialog, "Content_Dialog").GetComponent<UILabel>().text; }
+        }
+
+        public static bool DialogShown
+        {
+            get { return GameManager.gameLogic.goDialog != null && GameManager.gameLogic.goDialog.activeSelf; }
+        }
+
+        /// <summary>Start, through the statement and the intro, to the choose-a-city prompt closed.</summary>
+        public void NewGame()
+        {
+            Do("click StartButton MainMenuAction", "click Button_DialogBig_OK DialogBigAction", "click Button_DialogBig_OK DialogBigAction", "click Button_Dialog_OK DialogAction");
+        }
+
+        /// <summary>Back to the menu, Restart accepted, through the intro.</summary>
+        public void Restart()
+        {
+            Do("click fm_btn_backMainMenu GamePlayFunctionAction", "click RestartButton MainMenuAction", "click Button_Accept RestartAcceptAction",
+                "click Button_DialogBig_OK DialogBigAction", "click Button_DialogBig_OK DialogBigAction", "click Button_Dialog_OK DialogAction");
+        }
+
+        public string Travel(int city)
+        {
+            return Do("attach City_" + city + " City Id=" + city, "click City_" + city + " CityAction");
+        }
+
+        public string Ok()
+        {
+            return Do("click Button_Dialog_OK DialogAction");
+        }
+
+        /// <summary>Dialog OK until no dialog shows.</summary>
+        public void CloseDialogs()
+        {
+            for (int i = 0; i < 10 && DialogShown; i++)
+            {
+                Ok();
+            }
+        }
+
+        /// <summary>
+        /// The next new game uses a content version of the game's own files holding only the named
+        /// events, one of which happens every day.
+        /// </summary>
+        public void OnlyEvents(params string[] names)
+        {
+            string data = Path.Combine(AppContext.BaseDirectory, "Resources", "Data");
+            XDocument events = XDocument.Load(Path.Combine(data, "game_event.xml"));
+            events.Root.Elements().Where(e => !names.Contains((string)e.Attribute("name"))).Remove();
+            File.WriteAllText(Path.Combine(DataPath, "game_event_9.xml"), events.ToString());
+            File.Copy(Path.Combine(data, "game_goods.xml"), Path.Combine(DataPath, "game_goods_9.xml"));
+            File.Copy(Path.Combine(data, "game_common.xml"), Path.Combine(DataPath, "game_common_9.xml"));
+            Set("TCFSJ_GAME_CONFIG_VERSION", 9);
+            Set("HAPPEN_GAME_EVENT_PROBABILITY", 100);
+        }
+
+        /// <summary>The newest list item (made from that prefab) whose goods is the cheapest today.</summary>
+        public static string CheapestItem(string prefab)
+        {
+            GameObject item = UnityEngine.StandIn.Engine.Objects.Where(go => go.name == prefab + "(Clone)" && go.activeInHierarchy).Reverse()
+                .OrderBy(go => GameManager.gameLogic.getGoodsById(GameManager.gameLogic.ListGoods, go.GetComponent<Goods>().Id).getCurrentPrice()).First();
+            return "#" + item.GetInstanceID();
         }
 
         public void Dispose()
