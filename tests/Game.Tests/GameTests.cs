@@ -269,5 +269,108 @@ namespace Game.Tests
                 Assert.Equal("你的仓库已经是最大的了。", Play.DialogContent);
             }
         }
+    
+        [Fact]
+        public void GameOverAfterTheLastDayLeadsThroughTheNameToTheRanking()
+        {
+            using (Play play = new Play())
+            {
+                Play.Set("MAX_GAME_DAYS", 1);
+                Play.Set("HAPPEN_GAME_EVENT_PROBABILITY", -1);
+                play.NewGame();
+                play.Travel(2);
+                play.CloseDialogs();
+                play.Travel(8);
+                Assert.Equal("游戏结束", Play.DialogTitle);
+                Assert.Equal("你在第2天结束了行程，身家-3500元，还是一贫如洗。", Play.DialogContent);
+                play.Ok();
+                Assert.Equal("请输入你的名字，成绩将上传到排行榜。", Play.Label("EnterName_Content_Dialog"));
+                Assert.Equal("无名行商", Play.Label("Label_YourName"));
+                play.Do("text Label_YourName", "click Button_EnterName_Accept EnterNameAcceptAction");
+                Assert.Equal("名字不能为空。", Play.Label("EnterName_Content_Dialog"));
+                play.Do("text Label_YourName 张三", "click Button_EnterName_Accept EnterNameAcceptAction");
+                Assert.Equal(GameManager.GAME_MAINSTATE.RANKING, GameManager.gameMainState);
+                Assert.Equal("张三", GameManager.rankingManager.getLocalRankingList(true).Single().NAME);
+                Assert.Equal("N", PersistenceManager.getParam("TCFSJ_HAS_RESUME", null));
+            }
+        }
+
+        [Fact]
+        public void GameOverAtHealthZeroGivesTheDeadResult()
+        {
+            using (Play play = new Play())
+            {
+                play.OnlyEvents("catch_cold");
+                Play.Set("PLAYER_HEALTH", 5);
+                play.NewGame();
+                play.Travel(2);
+                play.Ok();
+                play.Ok();
+                Assert.Equal("游戏结束", Play.DialogTitle);
+                Assert.Equal("你倒在了路上，身家-3500元，健康0。", Play.DialogContent);
+                play.Do("key Escape");
+                Assert.Equal(GameManager.GAME_MAINSTATE.GAME_PLAY, GameManager.gameMainState);
+            }
+        }
+
+        [Fact]
+        public void ResumeAfterARestartRestoresTheSavedGame()
+        {
+            using (Play play = new Play())
+            {
+                Play.Set("HAPPEN_GAME_EVENT_PROBABILITY", -1);
+                play.NewGame();
+                play.Travel(2);
+                play.CloseDialogs();
+                play.Do("show Content_Buy BuySell_BuyContentEnable");
+                play.Do("click " + Play.CheapestItem("tcfsj_buy_goods_item") + " BuySell_Buy_Goods_Item_Action", "text Label_BuySell_Buy_Amount 3", "click Button_BuySell_Buy_Accept BuySell_Buy_Accept_Action");
+                play.Ok();
+                play.Travel(8);
+                play.CloseDialogs();
+                string saved = describe();
+                play.Do("click fm_btn_backMainMenu GamePlayFunctionAction");
+                Assert.True(GameManager.ResumeButton.activeSelf);
+                play.Launch();
+                play.Do("click ResumeButton MainMenuAction");
+                Assert.Equal(saved, describe());
+                Assert.Equal("长沙", Play.Label("Game_BuySell_Tab_Title"));
+            }
+        }
+
+        static string describe()
+        {
+            GameLogic logic = GameManager.gameLogic;
+            Player p = logic.getPlayer();
+            return string.Join(",", new object[] { logic.getPassDay(), logic.currentCity.Id, p.getCash(), p.getDebt(), p.getHealth(), p.getDeposit(), p.getStoreCapacity() })
+                + ";" + string.Join(",", p.ListGoods.Select(g => g.Id + "x" + g.getAmount() + "@" + g.getCurrentPrice()))
+                + ";" + string.Join(",", logic.listTradeGoodsId) + ";" + string.Join(",", logic.ListGoods.Select(g => g.getCurrentPrice()));
+        }
+
+        [Fact]
+        public void BackKeyLeavesTheGameAndWalksTheMenus()
+        {
+            using (Play play = new Play())
+            {
+                play.Do("key Escape");
+                Assert.Equal(GameManager.GAME_MAINSTATE.EXITMENU, GameManager.gameMainState);
+                play.Do("key Escape", "click RankingButton MainMenuAction");
+                Assert.Equal(GameManager.GAME_MAINSTATE.RANKING, GameManager.gameMainState);
+                play.Do("key Escape");
+                Assert.Equal(GameManager.GAME_MAINSTATE.MAINMENU, GameManager.gameMainState);
+                play.OnlyEvents("share_app");
+                play.NewGame();
+                play.Travel(2);
+                play.Ok();
+                play.Ok();
+                Assert.Equal("正在分享", Play.DialogTitle);
+                play.Do("key Escape");
+                Assert.Equal(GameManager.GAME_MAINSTATE.GAME_PLAY, GameManager.gameMainState);
+                play.Do("share cancel");
+                play.CloseDialogs();
+                play.Do("key Escape");
+                Assert.Equal(GameManager.GAME_MAINSTATE.MAINMENU, GameManager.gameMainState);
+                Assert.True(Play.Shown("Anchor_Main"));
+            }
+        }
     }
 }

@@ -29,6 +29,7 @@ namespace Game.Tests
             Console.SetOut(Out);
             Console.SetError(new StringWriter());
             Application.platform = RuntimePlatform.Android;
+            Admob.m_turnOn = true;
             UnityEngine.Random.InitState(seed);
             if (launch)
             {
