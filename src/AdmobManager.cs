@@ -105,7 +105,7 @@ public class AdmobManager : MonoBehaviour {
         string ADMOB_ENABLE = PersistenceManager.getParamNullForConfig("ADMOB_ENABLE");
         if (ADMOB_ENABLE.Equals("N")) {
             Admob.m_turnOn = false;
-        } else {
+        } else if (closeTimes < PersistenceManager.getParamIntNullForConfig("DEFENSE_CLOSE_APP_TIMES_MAX")) {
             Admob.m_turnOn = true;
         }
 

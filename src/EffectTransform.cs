@@ -52,6 +52,7 @@ public class EffectTransform : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         hostTransform = this.gameObject.transform;
+        startEffect(effect_type);
 	}
     //开启动画效果
     public void startEffect(EFFECT_TYPE type) {
