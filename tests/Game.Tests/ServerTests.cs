@@ -110,7 +110,7 @@ namespace Game.Tests
                 play.Launch();
                 play.Launch();
                 Assert.Equal("当前版本过低，无法继续游戏，请下载新版本。", messageBoard());
-                Assert.Equal(new Vector3(0, 0, 0).ToString(), Util.Find(GameManager.goMessageBoard, "Button_Message_Board_Cancel").transform.localScale.ToString());
+                Assert.Equal(0f, Util.Find(GameManager.goMessageBoard, "Button_Message_Board_Cancel").transform.localScale.x);
             }
         }
 

@@ -10,22 +10,19 @@ namespace GoogleMobileAds.Api
 {
     public class AdSize
     {
-        public static readonly AdSize Banner = new AdSize(320, 50);
+        public static readonly AdSize Banner = new AdSize(50);
 
-        public AdSize(int width, int height)
+        AdSize(int height)
         {
-            Width = width;
             Height = height;
         }
 
-        public int Width { get; }
         public int Height { get; }
     }
 
     public enum AdPosition
     {
         Top,
-        Bottom,
     }
 
     public class AdRequest

@@ -214,11 +214,7 @@ namespace UnityEngine.StandIn
 
 namespace UnityEngine
 {
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
@@ -228,14 +224,13 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;
         internal bool done;
         internal int frame;
         float resumeAt;
-        Coroutine waitFor;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -243,17 +238,16 @@ namespace UnityEngine
             this.routine = routine;
         }
 
-        // null: the next frame; WaitForSeconds: when game time has passed; a Coroutine: when it ends;
-        // a WWW: when it is done, which is at once.
+        // null: the next frame; WaitForSeconds: when game time has passed; a WWW: when it is done,
+        // which is at once.
         internal void wait(object current)
         {
             resumeAt = current is WaitForSeconds ? Time.time + ((WaitForSeconds)current).seconds : 0;
-            waitFor = current as Coroutine;
         }
 
         internal bool isDue()
         {
-            return Time.time >= resumeAt && (waitFor == null || waitFor.done);
+            return Time.time >= resumeAt;
         }
     }
 
@@ -264,7 +258,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         Escape,
     }
 

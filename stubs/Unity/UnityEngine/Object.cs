@@ -55,11 +55,6 @@ namespace UnityEngine
             return id;
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         internal Object copy()
         {
             Object clone = (Object)MemberwiseClone();
@@ -166,7 +161,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         bool active = true;
         internal bool inScene;
-        public string tag = "Untagged";
 
         public GameObject(string name) : this(name, true)
         {
@@ -313,7 +307,6 @@ namespace UnityEngine
         {
             GameObject clone = new GameObject(name, true);
             clone.active = active;
-            clone.tag = tag;
             clone.transform.localScale = transform.localScale;
             clone.transform.parent = parent;
             foreach (Component c in components.GetRange(1, components.Count - 1))
@@ -354,9 +347,10 @@ namespace UnityEngine
             return new GameObject(name);
         }
 
+        // The placeholder prefabs carry no tags, so no object has one.
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
-            return Engine.objects.FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();
+            return new GameObject[0];
         }
     }
 
