@@ -70,10 +70,7 @@ namespace Game.Tests
         {
             using (Play play = new Play())
             {
-                Play.Set("PLAYER_CASH", 100000);
-                play.NewGame();
-                play.Travel(2);
-                play.CloseDialogs();
+                play.InCity("PLAYER_CASH", 100000);
                 play.Do("show Content_Buy BuySell_BuyContentEnable");
                 play.Do("click " + Play.CheapestItem("tcfsj_buy_goods_item") + " BuySell_Buy_Goods_Item_Action",
                     "attach Slider_BuySell_Buy BuySell_Buy_Scroller slider=Slider_BuySell_Buy labelAmount=Label_BuySell_Buy_Amount labelCost=Label_Slider_BuySell_Cost",
@@ -103,11 +100,7 @@ namespace Game.Tests
         {
             using (Play play = new Play())
             {
-                Play.Set("PLAYER_CASH", 100000);
-                Play.Set("HAPPEN_GAME_EVENT_PROBABILITY", -1);
-                play.NewGame();
-                play.Travel(2);
-                play.CloseDialogs();
+                play.InCity("PLAYER_CASH", 100000);
                 play.Do("show Content_Buy BuySell_BuyContentEnable");
                 play.Do("click " + Play.CheapestItem("tcfsj_buy_goods_item") + " BuySell_Buy_Goods_Item_Action",
                     "text Label_BuySell_Buy_Amount 10", "click Button_BuySell_Buy_Accept BuySell_Buy_Accept_Action");
@@ -149,9 +142,7 @@ namespace Game.Tests
         {
             using (Play play = new Play())
             {
-                play.NewGame();
-                play.Travel(2);
-                play.CloseDialogs();
+                play.InCity();
                 play.Do("click fm_btn_bank GamePlayFunctionAction",
                     "attach Slider_Save_Money BankSaveMoneyScroller slider=Slider_Save_Money label=Label_Input_Save_Money",
                     "show Panel_Save_Money BankSaveMoneyEnable");
@@ -189,11 +180,7 @@ namespace Game.Tests
         {
             using (Play play = new Play())
             {
-                Play.Set("PLAYER_HEALTH", 60);
-                Play.Set("HAPPEN_GAME_EVENT_PROBABILITY", -1);
-                play.NewGame();
-                play.Travel(2);
-                play.CloseDialogs();
+                play.InCity("PLAYER_HEALTH", 60);
                 play.Do("click fm_btn_hospital GamePlayFunctionAction");
                 Assert.Equal("你的健康是60，治好需要440元，要治疗吗？", Play.Label("Content_Interactive_Dialog"));
                 play.Do("click Button_Accept_Interactive_Dialog InteractiveDialogAction");
@@ -203,10 +190,7 @@ namespace Game.Tests
                 play.Do("click fm_btn_hospital GamePlayFunctionAction");
                 Assert.Equal("你的身体很健康，不需要治疗。", Play.DialogContent);
                 play.Ok();
-                Play.Set("PLAYER_CASH", 100);
-                play.Restart();
-                play.Travel(2);
-                play.CloseDialogs();
+                play.InCity("PLAYER_CASH", 100);
                 play.Do("click fm_btn_hospital GamePlayFunctionAction", "click Button_Accept_Interactive_Dialog InteractiveDialogAction");
                 Assert.Equal("你的现金不够支付医药费。", Play.DialogContent);
                 Assert.Equal(60, Play.Player.getHealth());
@@ -218,20 +202,14 @@ namespace Game.Tests
         {
             using (Play play = new Play())
             {
-                Play.Set("HAPPEN_GAME_EVENT_PROBABILITY", -1);
-                play.NewGame();
-                play.Travel(2);
-                play.CloseDialogs();
+                play.InCity();
                 play.Do("click fm_btn_payback GamePlayFunctionAction");
                 Assert.Equal("你欠款5500元，要全部还清吗？", Play.Label("Content_Interactive_Dialog"));
                 play.Do("click Button_Accept_Interactive_Dialog InteractiveDialogAction");
                 Assert.Equal("你的现金不够还清欠款。", Play.DialogContent);
                 Assert.Equal(5500, Play.Player.getDebt());
                 play.Ok();
-                Play.Set("PLAYER_CASH", 6000);
-                play.Restart();
-                play.Travel(2);
-                play.CloseDialogs();
+                play.InCity("PLAYER_CASH", 6000);
                 play.Do("click fm_btn_payback GamePlayFunctionAction", "click Button_Accept_Interactive_Dialog InteractiveDialogAction");
                 Assert.Equal("你还清了5500元欠款。", Play.DialogContent);
                 Assert.Equal(new[] { 500, 0 }, new[] { Play.Player.getCash(), Play.Player.getDebt() });
@@ -246,11 +224,7 @@ namespace Game.Tests
         {
             using (Play play = new Play())
             {
-                Play.Set("PLAYER_CASH", 3000);
-                Play.Set("HAPPEN_GAME_EVENT_PROBABILITY", -1);
-                play.NewGame();
-                play.Travel(2);
-                play.CloseDialogs();
+                play.InCity("PLAYER_CASH", 3000);
                 play.Do("click fm_btn_renting GamePlayFunctionAction");
                 Assert.Equal("可以把仓库扩大到120，需要1050元，要租吗？", Play.Label("Content_Interactive_Dialog"));
                 play.Do("click Button_Accept_Interactive_Dialog InteractiveDialogAction");
@@ -261,10 +235,7 @@ namespace Game.Tests
                 Assert.Equal("你的现金不够租更大的仓库。", Play.DialogContent);
                 Assert.Equal(120, Play.Player.getStoreCapacity());
                 play.Ok();
-                Play.Set("PLAYER_STORE_CAPACITY", 200);
-                play.Restart();
-                play.Travel(2);
-                play.CloseDialogs();
+                play.InCity("PLAYER_STORE_CAPACITY", 200);
                 play.Do("click fm_btn_renting GamePlayFunctionAction");
                 Assert.Equal("你的仓库已经是最大的了。", Play.DialogContent);
             }
@@ -275,11 +246,7 @@ namespace Game.Tests
         {
             using (Play play = new Play())
             {
-                Play.Set("MAX_GAME_DAYS", 1);
-                Play.Set("HAPPEN_GAME_EVENT_PROBABILITY", -1);
-                play.NewGame();
-                play.Travel(2);
-                play.CloseDialogs();
+                play.InCity("MAX_GAME_DAYS", 1);
                 play.Travel(8);
                 Assert.Equal("游戏结束", Play.DialogTitle);
                 Assert.Equal("你在第2天结束了行程，身家-3500元，还是一贫如洗。", Play.DialogContent);
@@ -318,10 +285,7 @@ namespace Game.Tests
         {
             using (Play play = new Play())
             {
-                Play.Set("HAPPEN_GAME_EVENT_PROBABILITY", -1);
-                play.NewGame();
-                play.Travel(2);
-                play.CloseDialogs();
+                play.InCity();
                 play.Do("show Content_Buy BuySell_BuyContentEnable");
                 play.Do("click " + Play.CheapestItem("tcfsj_buy_goods_item") + " BuySell_Buy_Goods_Item_Action", "text Label_BuySell_Buy_Amount 3", "click Button_BuySell_Buy_Accept BuySell_Buy_Accept_Action");
                 play.Ok();

@@ -9,21 +9,6 @@ namespace Game.Tests
     /// <summary>Jobs 1, 17 to 23: the menus and the plug-in jobs.</summary>
     public class MenuTests
     {
-        static string messageBoard()
-        {
-            return GameManager.goMessageBoard.activeSelf ? Util.Find(GameManager.goMessageBoard, "Message_Board_Content").GetComponent<UILabel>().text : null;
-        }
-
-        static void finishGame(Play play, string name, int cash)
-        {
-            Play.Set("MAX_GAME_DAYS", 0);
-            Play.Set("PLAYER_CASH", cash);
-            play.NewGame();
-            play.Travel(2);
-            play.Ok();
-            play.Do("text Label_YourName " + name, "click Button_EnterName_Accept EnterNameAcceptAction");
-        }
-
         [Fact]
         public void TitleEffectShowsTheGamesTitle()
         {
@@ -40,12 +25,14 @@ namespace Game.Tests
         {
             using (Play play = new Play())
             {
-                finishGame(play, "甲", 1000);
-                Assert.Equal("成绩上传失败，网络恢复后将自动上传。", messageBoard());
+                Play.Set("PLAYER_CASH", 1000);
+                play.FinishGame("甲");
+                Assert.Equal("成绩上传失败，网络恢复后将自动上传。", Play.MessageBoard);
                 play.Do("click Button_Message_Board_Cancel MessageBoardAction", "click Button_Ranking_Back RankingCanelAction");
-                Assert.Equal("把你的成绩分享给朋友吧！", messageBoard());
+                Assert.Equal("把你的成绩分享给朋友吧！", Play.MessageBoard);
                 play.Do("share cancel", "click Button_Message_Board_Cancel MessageBoardAction", "click Button_Message_Board_Cancel MessageBoardAction");
-                finishGame(play, "乙", 20000);
+                Play.Set("PLAYER_CASH", 20000);
+                play.FinishGame("乙");
                 play.Do("click Button_Message_Board_Cancel MessageBoardAction", "click Button_Ranking_Back RankingCanelAction", "share cancel",
                     "click Button_Message_Board_Cancel MessageBoardAction", "click Button_Message_Board_Cancel MessageBoardAction", "click RankingButton RankMenuAction");
                 Assert.Equal(GameManager.GAME_MAINSTATE.RANKING, GameManager.gameMainState);
@@ -56,7 +43,7 @@ namespace Game.Tests
                 Assert.Contains("OpenURL: http://127.0.0.1:8088/forum", play.Do("click Ranking_Tab_Discuzz RankingDiscuzz"));
                 play.Do("click Button_Ranking_Back RankingCanelAction");
                 Assert.Equal(GameManager.GAME_MAINSTATE.MAINMENU, GameManager.gameMainState);
-                Assert.Null(messageBoard());
+                Assert.Null(Play.MessageBoard);
                 Play.Set("CLOSE_FORUM_ANDROID", "Y");
                 play.Do("click RankingButton MainMenuAction");
                 Assert.False(Play.Shown("Ranking_Tab_Discuzz"));
@@ -84,11 +71,11 @@ namespace Game.Tests
             {
                 string output = play.Do("click ShareButton ShareMenuAction");
                 Assert.Contains("我在玩《城际行商》，一起来低买高卖吧！http://127.0.0.1:8088/app/android", output);
-                Assert.Equal("分享本游戏给朋友，新游戏开局可获得额外资金！", messageBoard());
+                Assert.Equal("分享本游戏给朋友，新游戏开局可获得额外资金！", Play.MessageBoard);
                 play.Do("share cancel", "click Button_Message_Board_Cancel MessageBoardAction");
-                Assert.Equal("分享没有成功。 您取消了分享。", messageBoard());
+                Assert.Equal("分享没有成功。 您取消了分享。", Play.MessageBoard);
                 play.Do("click Button_Message_Board_Cancel MessageBoardAction", "click ShareButton ShareMenuAction", "share success", "click Button_Message_Board_Cancel MessageBoardAction");
-                Assert.Equal("分享成功！下一局新游戏将获得额外资金。", messageBoard());
+                Assert.Equal("分享成功！下一局新游戏将获得额外资金。", Play.MessageBoard);
                 play.Do("click Button_Message_Board_Cancel MessageBoardAction");
                 play.NewGame();
                 Assert.Equal(new[] { 3000, 120, 500 }, new[] { Play.Player.getCash(), Play.Player.getStoreCapacity(), Play.Player.getDeposit() });

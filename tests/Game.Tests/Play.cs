@@ -111,6 +111,45 @@ namespace Game.Tests
                 "click Button_DialogBig_OK DialogBigAction", "click Button_DialogBig_OK DialogBigAction", "click Button_Dialog_OK DialogAction");
         }
 
+        /// <summary>
+        /// A new game (a restart where one is on) with no events, in the first city with its dialogs
+        /// closed, with these values (key, value, ...) over the config's.
+        /// </summary>
+        public void InCity(params object[] settings)
+        {
+            for (int i = 0; i < settings.Length; i += 2)
+            {
+                Set((string)settings[i], settings[i + 1]);
+            }
+            Set("HAPPEN_GAME_EVENT_PROBABILITY", -1);
+            if (GameManager.gameMainState == GameManager.GAME_MAINSTATE.GAME_PLAY)
+            {
+                Restart();
+            }
+            else
+            {
+                NewGame();
+            }
+            Travel(2);
+            CloseDialogs();
+        }
+
+        /// <summary>A game over on the first day, through the name entry with that name.</summary>
+        public void FinishGame(string name)
+        {
+            Set("MAX_GAME_DAYS", 0);
+            NewGame();
+            Travel(2);
+            Ok();
+            Do("text Label_YourName " + name, "click Button_EnterName_Accept EnterNameAcceptAction");
+        }
+
+        /// <summary>The message board's text, null while it is hidden.</summary>
+        public static string MessageBoard
+        {
+            get { return GameManager.goMessageBoard.activeSelf ? Util.Find(GameManager.goMessageBoard, "Message_Board_Content").GetComponent<UILabel>().text : null; }
+        }
+
         public string Travel(int city)
         {
             return Do("attach City_" + city + " City Id=" + city, "click City_" + city + " CityAction");

@@ -61,11 +61,7 @@ namespace Game.Tests
         {
             using (Play play = new Play())
             {
-                Play.Set("PLAYER_DEPOSIT", 1000);
-                Play.Set("HAPPEN_GAME_EVENT_PROBABILITY", -1);
-                play.NewGame();
-                play.Travel(2);
-                play.CloseDialogs();
+                play.InCity("PLAYER_DEPOSIT", 1000);
                 play.Travel(8);
                 Assert.Equal(new[] { 6050, 1020 }, new[] { Play.Player.getDebt(), Play.Player.getDeposit() });
             }

@@ -48,11 +48,6 @@ namespace Game.Tests
 
     public class ServerTests
     {
-        static string messageBoard()
-        {
-            return GameManager.goMessageBoard.activeSelf ? Util.Find(GameManager.goMessageBoard, "Message_Board_Content").GetComponent<UILabel>().text : null;
-        }
-
         [Fact]
         public void LaunchStoresTheServersValuesAndDownloadsANewerContentVersion()
         {
@@ -64,7 +59,7 @@ namespace Game.Tests
                 Assert.Equal("server-banner-0001", PersistenceManager.getParamNullForConfig("ADMOB_ANDROID_BANNER_ID"));
                 Assert.True(File.Exists(Path.Combine(play.DataPath, "game_event_2.xml")));
                 play.Do("click Button_Message_Board_Cancel MessageBoardAction");
-                Assert.Equal("游戏内容已更新，开始新游戏即可体验。", messageBoard());
+                Assert.Equal("游戏内容已更新，开始新游戏即可体验。", Play.MessageBoard);
                 play.Do("click Button_Message_Board_Cancel MessageBoardAction", "click StartButton MainMenuAction", "click Button_DialogBig_OK DialogBigAction");
                 Assert.Equal("新版简介", Play.Label("Title_Dialog"));
                 play.Do("click fm_btn_backMainMenu GamePlayFunctionAction", "click ExitButton MainMenuAction");
@@ -78,19 +73,19 @@ namespace Game.Tests
             using (ServerRun server = new ServerRun())
             using (Play play = new Play())
             {
-                Assert.Equal("欢迎来到城际行商！新的城市行情每天都在变化。", messageBoard());
+                Assert.Equal("欢迎来到城际行商！新的城市行情每天都在变化。", Play.MessageBoard);
                 Assert.Contains("OpenURL: http://127.0.0.1:8088/news", play.Do("click Button_Message_Board_Link MessageBoardAction"));
                 play.Launch();
-                Assert.Null(messageBoard());
+                Assert.Null(Play.MessageBoard);
                 server.Set("sys_msg.xml", "msg", "show_type", "always");
                 play.Launch();
-                Assert.NotNull(messageBoard());
+                Assert.NotNull(Play.MessageBoard);
                 play.Launch();
-                Assert.NotNull(messageBoard());
+                Assert.NotNull(Play.MessageBoard);
                 server.Set("sys_msg.xml", "msg", "id", "2");
                 server.Set("sys_msg.xml", "msg", "show_type", "no");
                 play.Launch();
-                Assert.Null(messageBoard());
+                Assert.Null(Play.MessageBoard);
             }
         }
 
@@ -104,12 +99,12 @@ namespace Game.Tests
                 server.Set("server_info.xml", "ANDROID_LOWEST_CONTENT_UPDATE_GAME_ENGINE_VERSION", "value", "11");
                 play.Launch();
                 play.Launch();
-                Assert.Equal("当前版本过低，无法更新游戏内容，请下载新版本。", messageBoard());
+                Assert.Equal("当前版本过低，无法更新游戏内容，请下载新版本。", Play.MessageBoard);
                 Assert.False(File.Exists(Path.Combine(play.DataPath, "game_event_2.xml")));
                 server.Set("server_info.xml", "ANDROID_LOWEST_ENGINE_RUN_GAME_ENGINE_VERSION", "value", "11");
                 play.Launch();
                 play.Launch();
-                Assert.Equal("当前版本过低，无法继续游戏，请下载新版本。", messageBoard());
+                Assert.Equal("当前版本过低，无法继续游戏，请下载新版本。", Play.MessageBoard);
                 Assert.Equal(0f, Util.Find(GameManager.goMessageBoard, "Button_Message_Board_Cancel").transform.localScale.x);
             }
         }
@@ -121,25 +116,16 @@ namespace Game.Tests
             using (Play play = new Play())
             {
                 play.Do("click Button_Message_Board_Cancel MessageBoardAction", "click Button_Message_Board_Cancel MessageBoardAction");
-                gameOver(play, "张三");
-                Assert.Equal("张三，你的成绩排在第1名（共1人）。", messageBoard());
+                play.FinishGame("张三");
+                Assert.Equal("张三，你的成绩排在第1名（共1人）。", Play.MessageBoard);
                 server.Server.Stop();
                 play.Do("click Button_Message_Board_Cancel MessageBoardAction");
-                gameOver(play, "李四");
-                Assert.Equal("成绩上传失败，网络恢复后将自动上传。", messageBoard());
+                play.FinishGame("李四");
+                Assert.Equal("成绩上传失败，网络恢复后将自动上传。", Play.MessageBoard);
                 server.Start();
                 play.Do("click Button_Message_Board_Cancel MessageBoardAction", "click StartButton MainMenuAction");
                 Assert.Contains("NAME=\"李四\"", new WWW("http://127.0.0.1:8088/ranking_fetch?limit=10").text);
             }
-        }
-
-        static void gameOver(Play play, string name)
-        {
-            Play.Set("MAX_GAME_DAYS", 0);
-            play.NewGame();
-            play.Travel(2);
-            play.Ok();
-            play.Do("text Label_YourName " + name, "click Button_EnterName_Accept EnterNameAcceptAction");
         }
 
         [Fact]
@@ -153,7 +139,7 @@ namespace Game.Tests
                     new WWW("http://127.0.0.1:8088/ranking_update?reputation=-1&device=other&" + score);
                 }
                 play.Do("click Button_Message_Board_Cancel MessageBoardAction", "click Button_Message_Board_Cancel MessageBoardAction");
-                gameOver(play, "张三");
+                play.FinishGame("张三");
                 play.Do("show Ranking_Server Ranking_Server_ContentEnable");
                 string[] names = Play.Find("Ranking_Server_UIGrid").transform.Cast<Transform>().Select(item => Util.Find(item.gameObject, "Label_Ranking_Name").GetComponent<UILabel>().text).ToArray();
                 Assert.Equal(new[] { "A", "张三", "B", "C" }, names);

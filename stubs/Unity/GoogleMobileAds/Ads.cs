@@ -46,14 +46,12 @@ namespace GoogleMobileAds.Api
         public string Message { get; set; }
     }
 
-    public class BannerView
+    // The callbacks both kinds of ad raise.
+    public abstract class AdEvents
     {
-        /// <summary>The banner on the screen, the one the host's `adclick` taps.</summary>
-        public static BannerView Current { get; private set; }
+        protected readonly string adUnitId;
 
-        readonly string adUnitId;
-
-        public BannerView(string adUnitId, AdSize adSize, AdPosition position)
+        protected AdEvents(string adUnitId)
         {
             this.adUnitId = adUnitId;
         }
@@ -65,11 +63,32 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> AdClosed;
         public event EventHandler<EventArgs> AdLeftApplication;
 
+        protected void loaded()
+        {
+            Debug.Log(GetType().Name + " loaded: " + adUnitId);
+            AdLoaded?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected void opened(bool leftApplication)
+        {
+            AdOpened?.Invoke(this, EventArgs.Empty);
+            (leftApplication ? AdLeftApplication : AdClosed)?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    public class BannerView : AdEvents
+    {
+        /// <summary>The banner on the screen, the one the host's `adclick` taps.</summary>
+        public static BannerView Current { get; private set; }
+
+        public BannerView(string adUnitId, AdSize adSize, AdPosition position) : base(adUnitId)
+        {
+        }
+
         public void LoadAd(AdRequest request)
         {
             Current = this;
-            Debug.Log("banner ad loaded: " + adUnitId);
-            AdLoaded?.Invoke(this, EventArgs.Empty);
+            loaded();
         }
 
         public void Show()
@@ -90,46 +109,34 @@ namespace GoogleMobileAds.Api
 
         public void Click()
         {
-            AdOpened?.Invoke(this, EventArgs.Empty);
-            AdLeftApplication?.Invoke(this, EventArgs.Empty);
+            opened(true);
         }
     }
 
-    public class InterstitialAd
+    public class InterstitialAd : AdEvents
     {
-        readonly string adUnitId;
-        bool loaded;
+        bool isLoaded;
 
-        public InterstitialAd(string adUnitId)
+        public InterstitialAd(string adUnitId) : base(adUnitId)
         {
-            this.adUnitId = adUnitId;
         }
-
-        public event EventHandler<EventArgs> AdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
-        public event EventHandler<EventArgs> AdOpened;
-        public event EventHandler<EventArgs> AdClosing;
-        public event EventHandler<EventArgs> AdClosed;
-        public event EventHandler<EventArgs> AdLeftApplication;
 
         public void LoadAd(AdRequest request)
         {
-            loaded = true;
-            Debug.Log("interstitial ad loaded: " + adUnitId);
-            AdLoaded?.Invoke(this, EventArgs.Empty);
+            isLoaded = true;
+            loaded();
         }
 
         public bool IsLoaded()
         {
-            return loaded;
+            return isLoaded;
         }
 
         public void Show()
         {
-            loaded = false;
-            Debug.Log("interstitial ad shown: " + adUnitId);
-            AdOpened?.Invoke(this, EventArgs.Empty);
-            AdClosed?.Invoke(this, EventArgs.Empty);
+            isLoaded = false;
+            Debug.Log("InterstitialAd shown: " + adUnitId);
+            opened(false);
         }
     }
 }
