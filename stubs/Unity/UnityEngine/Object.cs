@@ -12,10 +12,22 @@ namespace UnityEngine
 {
     public class Object
     {
+        // Objects are numbered in the order they are made: game objects 1, 2, 3..., others -1, -2, -3...
         static int lastId;
-        int id = ++lastId;
+        static int lastOtherId;
+        int id;
         string objectName;
         internal bool destroyed;
+
+        public Object()
+        {
+            id = newId();
+        }
+
+        int newId()
+        {
+            return this is GameObject ? ++lastId : --lastOtherId;
+        }
 
         public virtual string name
         {
@@ -58,7 +70,7 @@ namespace UnityEngine
         internal Object copy()
         {
             Object clone = (Object)MemberwiseClone();
-            clone.id = ++lastId;
+            clone.id = newId();
             return clone;
         }
 
