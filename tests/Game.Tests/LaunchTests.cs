@@ -19,5 +19,20 @@ namespace Game.Tests
                 Assert.Equal("城际行商 — 低买高卖，走遍四方", Play.Label("Label_ad_banner"));
             }
         }
+
+        [Fact]
+        public void OnlyTheFirstLaunchOfAnEngineVersionClearsTheSavedGame()
+        {
+            using (Play play = new Play(launch: false))
+            {
+                PlayerPrefs.SetString("TCFSJ_HAS_RESUME", "Y");
+                play.Launch();
+                Assert.True(GameManager.StartButton.activeSelf);
+                Play.Set("TCFSJ_HAS_RESUME", "Y");
+                play.Launch();
+                Assert.False(GameManager.StartButton.activeSelf);
+                Assert.True(GameManager.ResumeButton.activeSelf && GameManager.RestartButton.activeSelf);
+            }
+        }
     }
 }
