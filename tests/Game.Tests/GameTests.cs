@@ -46,11 +46,14 @@ namespace Game.Tests
             using (Play play = new Play())
             {
                 Play.Set("HAPPEN_GAME_EVENT_PROBABILITY", -1);
+                Play.Set("HAPPEN_GOODS_BIG_WAVE_PROBABILITY", 100);
                 play.NewGame();
                 play.Do("click fm_btn_bank GamePlayFunctionAction");
                 Assert.Equal("请在地图上选择一座城市开始你的行程。", Play.DialogContent);
                 play.Ok();
+                string prices = string.Join(",", GameManager.gameLogic.ListGoods.Select(g => g.getCurrentPrice()));
                 string output = play.Travel(2);
+                Assert.NotEqual(prices, string.Join(",", GameManager.gameLogic.ListGoods.Select(g => g.getCurrentPrice())));
                 Assert.Equal(1, GameManager.gameLogic.getPassDay());
                 Assert.Equal(5500, Play.Player.getDebt());
                 Assert.Contains("Game_BuySell_Tab_Title#", output);
@@ -58,6 +61,8 @@ namespace Game.Tests
                 Assert.Equal("行商须知", Play.DialogTitle);
                 Assert.Equal("1", PersistenceManager.getParam("TCFSJ_PASS_DAYS", null));
                 Assert.Equal("2", PersistenceManager.getParam("TCFSJ_LAST_STAND_CITY_ID", null));
+                play.Ok();
+                Assert.Matches("大(涨|跌)$", Play.DialogTitle);
                 play.CloseDialogs();
                 play.Travel(2);
                 Assert.Equal("你就在北京", Play.DialogTitle);
