@@ -77,6 +77,27 @@ namespace GameServer
                 Requests.Add(path + context.Request.Url.Query);
             }
             Console.WriteLine("GET " + path + context.Request.Url.Query);
+            int status = 404;
+            string body = null;
+            try
+            {
+                body = reply(path, query);
+                status = body == null ? 404 : 200;
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentNullException)
+            {
+                body = "bad request";
+                status = 400;
+            }
+            byte[] bytes = Encoding.UTF8.GetBytes(body ?? "not found");
+            context.Response.StatusCode = status;
+            context.Response.ContentType = "text/plain; charset=utf-8";
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            context.Response.Close();
+        }
+
+        string reply(string path, NameValueCollection query)
+        {
             string body = null;
             Match content = Regex.Match(path, @"^/(game_event|game_goods|game_common)_\d+\.xml$");
             if (path == "/server_info" || path == "/sys_msg")
@@ -116,11 +137,7 @@ namespace GameServer
             {
                 body = "OK";
             }
-            byte[] bytes = Encoding.UTF8.GetBytes(body ?? "not found");
-            context.Response.StatusCode = body == null ? 404 : 200;
-            context.Response.ContentType = "text/plain; charset=utf-8";
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+            return body;
         }
 
         // Living players first, each group by money, highest first.
