@@ -28,8 +28,9 @@ namespace Game.Tests
                 Play.Set("PLAYER_CASH", 1000);
                 play.FinishGame("甲");
                 Assert.Equal("成绩上传失败，网络恢复后将自动上传。", Play.MessageBoard);
-                play.Do("click Button_Message_Board_Cancel MessageBoardAction", "click Button_Ranking_Back RankingCanelAction");
+                string output = play.Do("click Button_Message_Board_Cancel MessageBoardAction", "click Button_Ranking_Back RankingCanelAction");
                 Assert.Equal("把你的成绩分享给朋友吧！", Play.MessageBoard);
+                Assert.Contains("甲赚到了-4000元，健康100，成为穷光蛋！", output);
                 play.Do("share cancel", "click Button_Message_Board_Cancel MessageBoardAction", "click Button_Message_Board_Cancel MessageBoardAction");
                 Play.Set("PLAYER_CASH", 20000);
                 play.FinishGame("乙");
