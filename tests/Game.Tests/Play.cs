@@ -185,11 +185,12 @@ namespace Game.Tests
             Set("HAPPEN_GAME_EVENT_PROBABILITY", 100);
         }
 
-        /// <summary>The newest list item (made from that prefab) whose goods is the cheapest today.</summary>
+        /// <summary>The list item (made from that prefab) of the goods on today's market that is the cheapest.</summary>
         public static string CheapestItem(string prefab)
         {
-            GameObject item = UnityEngine.StandIn.Engine.Objects.Where(go => go.name == prefab + "(Clone)" && go.activeInHierarchy).Reverse()
-                .OrderBy(go => GameManager.gameLogic.getGoodsById(GameManager.gameLogic.ListGoods, go.GetComponent<Goods>().Id).getCurrentPrice()).First();
+            GameObject item = UnityEngine.StandIn.Engine.Objects.Where(go => go.name == prefab + "(Clone)" && go.activeInHierarchy)
+                .Where(go => GameManager.gameLogic.getSellGoodsById(go.GetComponent<Goods>().Id) != null)
+                .OrderBy(go => GameManager.gameLogic.getSellGoodsById(go.GetComponent<Goods>().Id).getCurrentPrice()).First();
             return "#" + item.GetInstanceID();
         }
 
