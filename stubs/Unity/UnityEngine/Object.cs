@@ -82,27 +82,15 @@ namespace UnityEngine
             return clone;
         }
 
+        // The game destroys game objects only.
         public static void Destroy(Object obj)
         {
-            if (obj == null)
+            GameObject go = (GameObject)obj;
+            if (go != null)
             {
-                return;
-            }
-            if (obj is GameObject)
-            {
-                GameObject go = (GameObject)obj;
-                if (go.activeInHierarchy)
-                {
-                    go.SetActive(false);
-                }
+                go.SetActive(false);
                 go.transform.parent = null;
                 go.destroyTree();
-            }
-            else if (obj is Component)
-            {
-                Component component = (Component)obj;
-                component.gameObject.components.Remove(component);
-                component.destroyed = true;
             }
         }
     }
@@ -123,18 +111,8 @@ namespace UnityEngine
 
         public override string name
         {
-            get { return owner != null ? owner.name : base.name; }
-            set
-            {
-                if (owner != null)
-                {
-                    owner.name = value;
-                }
-                else
-                {
-                    base.name = value;
-                }
-            }
+            get { return owner.name; }
+            set { owner.name = value; }
         }
 
         public T GetComponent<T>() where T : Component
