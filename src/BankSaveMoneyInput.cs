@@ -41,6 +41,7 @@ public class BankSaveMoneyInput : MonoBehaviour {
             }
 
         }
+        label.text = amount.ToString();
     }
 
     /// <summary>
@@ -53,5 +54,6 @@ public class BankSaveMoneyInput : MonoBehaviour {
         {
             amount = GameManager.gameLogic.getPlayer().getCash();
         }
+        label.text = amount.ToString();
     }
 }

@@ -2,7 +2,7 @@
  * Stand-in for the Unity player's part: it loads the scene's first objects (a Manager object with
  * AndroidInterface, then GameManager), runs the frames, and feeds the player's input as typed
  * commands. After each command it runs frames for one second of game time, then prints each UILabel
- * whose text changed since the last command as `parent/name#id: text`.
+ * whose text changed, or that is shown again, since the last command as `parent/name#id: text`.
  */
 using System;
 using System.Collections.Generic;
@@ -20,6 +20,7 @@ namespace UnityPlayer
     {
         readonly TextWriter output;
         readonly Dictionary<UILabel, string> shown = new Dictionary<UILabel, string>();
+        readonly HashSet<UILabel> hidden = new HashSet<UILabel>();
 
         public Host(TextWriter output)
         {
@@ -58,10 +59,18 @@ namespace UnityPlayer
                     find(words[1]).SetActive(false);
                     break;
                 case "text":
-                    find(words[1]).GetComponent<UILabel>().text = rest(line, 2);
+                    text(find(words[1]), rest(line, 2));
+                    break;
+                case "submit":
+                    find(words[1]).SendMessage("OnInputSubmit");
                     break;
                 case "slide":
-                    find(words[1]).GetComponent<UISlider>().value = float.Parse(words[2], CultureInfo.InvariantCulture);
+                    float value = float.Parse(words[2], CultureInfo.InvariantCulture);
+                    find(words[1]).GetComponent<UISlider>().value = value;
+                    find(words[1]).SendMessage("OnSliderChange", value);
+                    break;
+                case "hover":
+                    find(words[1]).SendMessage("OnHover", bool.Parse(words[2]));
                     break;
                 case "attach":
                     attach(words);
@@ -110,6 +119,17 @@ namespace UnityPlayer
                 return;
             }
             go.SendMessage("OnClick");
+        }
+
+        // What typing into an input shows; where the object has a UIInput, its value and OnInputChange too.
+        static void text(GameObject go, string value)
+        {
+            go.GetComponent<UILabel>().text = value;
+            foreach (UIInput input in go.GetComponents(typeof(UIInput)))
+            {
+                input.value = value;
+                go.SendMessage("OnInputChange");
+            }
         }
 
         void show(string[] words)
@@ -202,7 +222,13 @@ namespace UnityPlayer
                 foreach (UILabel label in go.GetComponents(typeof(UILabel)))
                 {
                     string before;
-                    if (!shown.TryGetValue(label, out before) || before != label.text)
+                    bool active = go.activeInHierarchy;
+                    bool shownAgain = active && hidden.Remove(label);
+                    if (!active)
+                    {
+                        hidden.Add(label);
+                    }
+                    if (!shown.TryGetValue(label, out before) || before != label.text || shownAgain)
                     {
                         shown[label] = label.text;
                         Transform parent = go.transform.parent;

@@ -16,6 +16,7 @@ namespace Game.Tests
                 Assert.Equal("特别声明", Play.Label("Title_Dialog"));
                 play.Do("click Button_DialogBig_OK DialogBigAction");
                 Assert.Equal("游戏简介", Play.Label("Title_Dialog"));
+                Assert.DoesNotContain("\\n", Play.Label("Content_Dialog"));
                 play.Do("click Button_DialogBig_OK DialogBigAction");
                 Assert.Equal("选择城市", Play.DialogTitle);
                 Assert.Equal(new[] { 2000, 5000, 100, 0, 100 }, new[] { Play.Player.getCash(), Play.Player.getDebt(), Play.Player.getHealth(), Play.Player.getDeposit(), Play.Player.getStoreCapacity() });
@@ -48,8 +49,7 @@ namespace Game.Tests
                 Play.Set("HAPPEN_GAME_EVENT_PROBABILITY", -1);
                 Play.Set("HAPPEN_GOODS_BIG_WAVE_PROBABILITY", 100);
                 play.NewGame();
-                play.Do("click fm_btn_bank GamePlayFunctionAction");
-                Assert.Equal("请在地图上选择一座城市开始你的行程。", Play.DialogContent);
+                Assert.Contains(": 请在地图上选择一座城市开始你的行程。", play.Do("click fm_btn_bank GamePlayFunctionAction"));
                 play.Ok();
                 string prices = string.Join(",", GameManager.gameLogic.ListGoods.Select(g => g.getCurrentPrice()));
                 string output = play.Travel(2);
@@ -126,6 +126,8 @@ namespace Game.Tests
                 Assert.Contains("利润[-]:[00FF00]" + (market - held.getCurrentPrice()) * 5 + "[-]", Play.DialogContent);
                 Assert.Equal(cash + market * 5, Play.Player.getCash());
                 Assert.Equal(5, held.getAmount());
+                Assert.Equal(new[] { "数量:5" }, Play.Find("SellGoodsList_UIGrid").transform.Cast<Transform>()
+                    .Select(item => Util.Find(item.gameObject, "Label_PurchasePrice_Goods_Amount").GetComponent<UILabel>().text));
                 play.Ok();
                 play.Do("click tcfsj_sell_goods_item(Clone) BuySell_Sell_Goods_Item_Action", "text Label_BuySell_Sell_Amount 0", "click Button_BuySell_Sell_Accept BuySell_Sell_Accept_Action");
                 Assert.Equal("请选择要卖出的数量。", Play.DialogContent);
@@ -172,7 +174,12 @@ namespace Game.Tests
                 Assert.Equal("取出:[00FF00]1000[-]", Play.DialogContent);
                 Assert.Equal(new[] { 2000, 0 }, new[] { Play.Player.getCash(), Play.Player.getDeposit() });
                 play.Ok();
-                play.Do("click fm_btn_bank GamePlayFunctionAction", "show Panel_Save_Money BankSaveMoneyEnable", "text Label_Input_Save_Money 9999", "click Button_Save_Confirm BankSaveConfirmAction");
+                play.Do("click fm_btn_bank GamePlayFunctionAction", "show Panel_Save_Money BankSaveMoneyEnable",
+                    "attach Input_Save_Money BankSaveMoneyInput input=Input_Save_Money label=Label_Input_Save_Money", "text Input_Save_Money 9999");
+                Assert.Equal("2000", Play.Label("Label_Input_Save_Money"));
+                play.Do("text Label_Input_Save_Money 1", "submit Input_Save_Money");
+                Assert.Equal("2000", Play.Label("Label_Input_Save_Money"));
+                play.Do("click Button_Save_Confirm BankSaveConfirmAction");
                 Assert.Equal(2000, Play.Player.getDeposit());
                 play.Ok();
                 play.Do("click fm_btn_bank GamePlayFunctionAction", "click Button_Bank_Close BankCloseAction");

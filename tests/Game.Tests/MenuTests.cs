@@ -46,7 +46,7 @@ namespace Game.Tests
                 Assert.Equal(GameManager.GAME_MAINSTATE.MAINMENU, GameManager.gameMainState);
                 Assert.Null(Play.MessageBoard);
                 Play.Set("CLOSE_FORUM_ANDROID", "Y");
-                play.Do("click RankingButton MainMenuAction");
+                play.Do("click RankingButton");
                 Assert.False(Play.Shown("Ranking_Tab_Discuzz"));
             }
         }
@@ -164,12 +164,12 @@ namespace Game.Tests
                 Assert.True(Play.Find("Background").GetComponent<UITexture>().material.mainTextureOffset.x > 0.5f);
                 Assert.True(flash == null);
                 Assert.NotEqual(scale.x, Play.Find("Badge").transform.localScale.x);
-                Play.Find("StartButton").SendMessage("OnHover", true);
+                play.Do("hover StartButton true");
                 Assert.Equal(MainMenuAction.MENU_STATE_SELECT, Play.Find("StartButton").GetComponent<Animator>().GetInteger("MainMenuState"));
                 Assert.False(Play.Find("fm_btn_help").GetComponent<Animator>().enabled);
                 GamePlayFunctionAction.gpfaHelp.ActiveAnimator(GamePlayFunctionAction.ANIMATOR_SWITCH_STATE.SHOW_HELP);
                 Assert.True(Play.Find("fm_btn_help").GetComponent<Animator>().enabled);
-                Play.Find("Slider_Volume").SendMessage("OnSliderChange", 0.25f);
+                play.Do("slide Slider_Volume 0.25");
                 Assert.Equal(0.25f, AudioListener.volume);
                 Assert.Contains("bannerId=test-banner-0001", Play.Label("Debug_Label"));
                 Assert.Contains("interstitialId=test-interstitial-0001", Play.Label("Debug_Label"));

@@ -170,7 +170,7 @@ namespace Game.Tests
             {
                 Play.Set("CLOSE_SHARE_OFFICIAL", 10);
                 play.Launch();
-                Assert.False(GameManager.instance.shareButton.activeSelf);
+                Assert.Contains("ShareButton is not shown", play.Do("click ShareButton ShareMenuAction"));
                 play.OnlyEvents("share_app", "pickpocket");
                 play.NewGame();
                 play.Travel(2);

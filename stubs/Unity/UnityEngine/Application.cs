@@ -145,12 +145,32 @@ namespace UnityEngine
                     case ".txt":
                         return new TextAsset(File.ReadAllText(file)) { name = name };
                     case ".prefab":
-                        return new GameObject(name, false);
+                        return prefab(name, file);
                     case ".wav":
                         return new AudioClip() { name = name };
                 }
             }
             return null;
+        }
+
+        // A placeholder holds, in the engine's prefab form, a list item's tag ("m_TagString: BuyGoodsItem")
+        // and the objects that the code finds in it by name, as its children ("m_Name: BuyPanel").
+        static GameObject prefab(string name, string file)
+        {
+            GameObject go = new GameObject(name, false);
+            foreach (string line in File.ReadAllLines(file))
+            {
+                string[] pair = line.Split(':', 2);
+                if (pair[0] == "m_TagString")
+                {
+                    go.tag = pair[1].Trim();
+                }
+                else if (pair[0] == "m_Name")
+                {
+                    new GameObject(pair[1].Trim(), false).transform.parent = go.transform;
+                }
+            }
+            return go;
         }
     }
 

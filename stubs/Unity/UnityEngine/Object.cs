@@ -151,6 +151,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         bool active = true;
         internal bool inScene;
+        internal string tag;
 
         public GameObject(string name) : this(name, true)
         {
@@ -297,6 +298,7 @@ namespace UnityEngine
         {
             GameObject clone = new GameObject(name, true);
             clone.active = active;
+            clone.tag = tag;
             clone.transform.localScale = transform.localScale;
             clone.transform.parent = parent;
             foreach (Component c in components.GetRange(1, components.Count - 1))
@@ -324,23 +326,21 @@ namespace UnityEngine
             Engine.remove(this);
         }
 
-        // An active object of that name; where there is none, the object the scene would hold.
+        // An active object of that name; null where all of that name are hidden; where there is none
+        // at all, the object the scene would hold.
         public static GameObject Find(string name)
         {
-            foreach (GameObject go in Engine.objects)
+            List<GameObject> named = Engine.objects.FindAll(go => go.name == name);
+            if (named.Count == 0)
             {
-                if (go.name == name && go.activeInHierarchy)
-                {
-                    return go;
-                }
+                return new GameObject(name);
             }
-            return new GameObject(name);
+            return named.Find(go => go.activeInHierarchy);
         }
 
-        // The placeholder prefabs carry no tags, so no object has one.
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
-            return new GameObject[0];
+            return Engine.objects.FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();
         }
     }
 
