@@ -37,6 +37,7 @@ public class Admob : MonoBehaviour {
             if (!m_turnOn && admob.bannerView != null)
             {
                 admob.bannerView.Destroy();
+                admob.bannerView = null;
             }
         }
     }
@@ -64,7 +65,7 @@ public class Admob : MonoBehaviour {
     {
         if (m_turnOn && m_openSwitchShow && isOnBannerAD && bannerView != null)
         {
-            int timeDis = recordTime.Subtract(new TimeSpan(System.DateTime.Now.Ticks)).Duration().Seconds;
+            int timeDis = (int)recordTime.Subtract(new TimeSpan(System.DateTime.Now.Ticks)).Duration().TotalSeconds;
             if (isShowBannerAD && timeDis > m_showBannerADTime)
             {
                 bannerView.Hide();
@@ -162,6 +163,9 @@ public class Admob : MonoBehaviour {
     {
         string yourInterstitialID = GameManager.admobManager.getInterstitialId();
         if (m_turnOn && yourInterstitialID != null) {
+            if (interstitial != null) {
+                interstitial.Destroy();
+            }
             interstitial = new InterstitialAd(yourInterstitialID);
             // Called when an ad request has successfully loaded.
             interstitial.AdLoaded += HandleInterstitialLoaded;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class AdmobModel : MonoBehaviour
+public class AdmobModel
 {
 
     public const string PROVIDER_TYPE_DEVELOPER = "DEVELOPER";

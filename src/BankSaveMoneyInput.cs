@@ -49,7 +49,7 @@ public class BankSaveMoneyInput : MonoBehaviour {
     /// </summary>
     void OnInputSubmit()
     { 
-        int amount = int.Parse(input.value);
+        int amount = string.IsNullOrEmpty(input.value) ? 0 : int.Parse(input.value);
         if (amount > GameManager.gameLogic.getPlayer().getCash())
         {
             amount = GameManager.gameLogic.getPlayer().getCash();

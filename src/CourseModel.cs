@@ -6,7 +6,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class CourseModel : MonoBehaviour {
+public class CourseModel {
     public TypeModel typeModel;
 	public string mId;    
     public string mName;    

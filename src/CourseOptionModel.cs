@@ -6,7 +6,7 @@
  */
 using UnityEngine;
 
-public class CourseOptionModel : MonoBehaviour {
+public class CourseOptionModel {
     public CourseModel courseModel;
     public string m_id;//语料id
     public string m_word;//语料名

@@ -73,7 +73,7 @@ public class DebugManager : MonoBehaviour
     {
         if (listDebugInfo.Count > 5)
         {
-            listDebugInfo.RemoveAt(listDebugInfo.Count - 1);
+            listDebugInfo.RemoveAt(0);
         }
 
         listDebugInfo.Add(debugInfo);

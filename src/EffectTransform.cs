@@ -56,25 +56,26 @@ public class EffectTransform : MonoBehaviour {
 	}
     //开启动画效果
     public void startEffect(EFFECT_TYPE type) {
+        effect_type = type;
         scale_x_org = hostTransform.localScale.x;
         scale_y_org = hostTransform.localScale.y;
         scale_z_org = hostTransform.localScale.z;
-        rotation_x_org = hostTransform.rotation.x;
-        rotation_y_org = hostTransform.rotation.y;
-        rotation_z_org = hostTransform.rotation.z;
+        rotation_x_org = hostTransform.eulerAngles.x;
+        rotation_y_org = hostTransform.eulerAngles.y;
+        rotation_z_org = hostTransform.eulerAngles.z;
         scale_x = hostTransform.localScale.x;
         scale_y = hostTransform.localScale.y;
         scale_z = hostTransform.localScale.z;
-        rotation_x = hostTransform.rotation.x;
-        rotation_y = hostTransform.rotation.y;
-        rotation_z = hostTransform.rotation.z;
+        rotation_x = hostTransform.eulerAngles.x;
+        rotation_y = hostTransform.eulerAngles.y;
+        rotation_z = hostTransform.eulerAngles.z;
 
         isEffect = true;
     }
     //停止动画效果
     public void stopEffect() {
         hostTransform.localScale = new Vector3(scale_x_org, scale_y_org, scale_z_org);
-        hostTransform.Rotate(new Vector3(rotation_x_org, rotation_y_org, rotation_z_org));
+        hostTransform.eulerAngles = new Vector3(rotation_x_org, rotation_y_org, rotation_z_org);
         isEffect = false;
     }
     
@@ -109,7 +110,7 @@ public class EffectTransform : MonoBehaviour {
                     break;
             }
             hostTransform.localScale = new Vector3(scale_x, scale_y, scale_z);
-            hostTransform.Rotate(new Vector3(rotation_x, rotation_y, rotation_z));            
+            hostTransform.eulerAngles = new Vector3(rotation_x, rotation_y, rotation_z);            
         }
 	}
 }

@@ -432,7 +432,7 @@ public class GameEvent {
             {
                 normalContent = normalContent + "[00FF00]" + iShowDebt + "[-]";
             }
-
+            hasOutput = true;
         }
         if (this.getDeposit() != 0)
         {

@@ -199,7 +199,7 @@ public class GameEventInteraction {
             {
                 normalContent = normalContent + "[00FF00]" + iShowDebt + "[-]";
             }
-
+            hasOutput = true;
         }
         if (this.getDeposit() != 0)
         {

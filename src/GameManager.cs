@@ -334,7 +334,7 @@ public class GameManager : MonoBehaviour
         instance.setUpBlankForAD();
     }
 
-    void FixedUpdate()
+    void Update()
     {
 
         switch (gameMainState)
@@ -537,6 +537,7 @@ public class GameManager : MonoBehaviour
         {// 没有需要的链接
             (Util.Find(goMessageBoard, "Button_Message_Board_Link").GetComponent<BoxCollider>()).enabled = false;
             (Util.Find(goMessageBoard, "Label_Message_Board_Link").GetComponent<UILabel>()).enabled = false;
+            Util.Find(goMessageBoard, "Button_Message_Board_Cancel").transform.localScale = new Vector3(1f, 1f, 1f);
         }
         goMessageBoard.SetActive(true);
         if (mb.gameEventType == MessageBoard.MSG_BOARD_TYPE.NORMAL)

@@ -24,7 +24,7 @@ public class InteractiveDialog : MonoBehaviour
     {
         param = new Hashtable();
     }
-    public void setParam(string key, Object value)
+    public void setParam(string key, object value)
     {
         param.Add(key, value);
     }

@@ -56,7 +56,7 @@ public class InteractiveDialogAction : MonoBehaviour {
 					int needMoneyX = GameManager.gameLogic.getStoreLevelPrice();
 					//下一個StoreHourse
 					StoreHourse s = StoreHourse.getNextStoreHourse();
-					if(GameManager.gameLogic.getPlayer().getCash() > needMoneyX) {
+					if(GameManager.gameLogic.getPlayer().getCash() >= needMoneyX) {
 						d.title = PersistenceManager.getParamNullForConfig("WORD_HOUSE_AGENCY");
 						d.content = PersistenceManager.getParamNullForConfig("WORD_STORE_CAP_SUCCESS");
 						d.content = d.content.Replace("$p1$",needMoneyX + "");

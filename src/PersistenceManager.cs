@@ -24,7 +24,7 @@ public class PersistenceManager : MonoBehaviour
 	public const string ADMOB_IOS_INTERSTITIAL_ID = "ADMOB_IOS_INTERSTITIAL_ID";
 	public const string ADMOB_TARGET_CHILD = "ADMOB_TARGET_CHILD";
 	//ADMOB OTHER CONFIG
-	public const string SHUIHUO_ENABLE = "DEV_AD_TIMEOUT";
+	public const string SHUIHUO_ENABLE = "SHUIHUO_ENABLE";
 	public const string DEV_AD_TIMEOUT = "DEV_AD_TIMEOUT";
 	public const string DIRECTOR_SALES_AD_TIMEOUT = "DIRECTOR_SALES_AD_TIMEOUT";
 	public const string SALLERS_TIMEOUT = "SALLERS_TIMEOUT";

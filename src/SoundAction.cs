@@ -9,7 +9,7 @@ public class SoundAction : MonoBehaviour {
 	void Start () {
 		Audio_Background = GameObject.Find ("Audio_Background");
 		Audio_Effect = GameObject.Find ("Audio_Effect");
-		GameObject.Find ("SoundBanBackground").GetComponent<UITexture> ().enabled = false;
+		GameObject.Find ("SoundBanBackground").GetComponent<UITexture> ().enabled = !AudioManager.mEnableAudio;
 	}
 	
 	// Update is called once per frame

@@ -6,7 +6,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class TypeModel : MonoBehaviour {
+public class TypeModel {
     public string mId;
     public string mName;
     public string mSort;

@@ -97,8 +97,9 @@ namespace Game.Tests
                 Assert.Equal("N", PersistenceManager.getParam("TURN_ON_OFF_AUDIO", null));
                 play.Launch();
                 Assert.False(GameManager.audioManager.m_AudioBackground.isPlaying);
+                play.Do("attach SoundButton SoundAction");
                 Assert.True(Play.Find("SoundBanBackground").GetComponent<UITexture>().enabled);
-                play.Do("click SoundButton SoundAction");
+                play.Do("click SoundButton");
                 Assert.True(GameManager.audioManager.m_AudioBackground.isPlaying);
                 Assert.False(Play.Find("SoundBanBackground").GetComponent<UITexture>().enabled);
                 Assert.Equal("Y", PersistenceManager.getParam("TURN_ON_OFF_AUDIO", null));

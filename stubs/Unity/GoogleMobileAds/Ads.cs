@@ -138,5 +138,10 @@ namespace GoogleMobileAds.Api
             Debug.Log("InterstitialAd shown: " + adUnitId);
             opened(false);
         }
+
+        public void Destroy()
+        {
+            isLoaded = false;
+        }
     }
 }

@@ -348,19 +348,10 @@ namespace UnityEngine
     {
         Transform parentTransform;
         readonly List<Transform> children = new List<Transform>();
-        Vector3 eulerAngles;
 
         public Vector3 localScale { get; set; } = new Vector3(1f, 1f, 1f);
 
-        public Quaternion rotation
-        {
-            get { return Quaternion.Euler(eulerAngles); }
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            eulerAngles = eulerAngles + eulers;
-        }
+        public Vector3 eulerAngles { get; set; }
 
         public Transform parent
         {

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the Unity engine's value types and small statics as the game calls them: Vector2,
- * Vector3, Quaternion, Color, Mathf, Random, Screen, RuntimePlatform and NetworkReachability.
+ * Vector3, Color, Mathf, Random, Screen, RuntimePlatform and NetworkReachability.
  */
 using System;
 
@@ -34,34 +34,6 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
             this.z = z;
-        }
-
-        public static Vector3 operator +(Vector3 a, Vector3 b)
-        {
-            return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-        }
-    }
-
-    public struct Quaternion
-    {
-        public float x;
-        public float y;
-        public float z;
-        public float w;
-
-        // Rotates by z, then x, then y degrees.
-        public static Quaternion Euler(Vector3 euler)
-        {
-            double rad = Math.PI / 360;
-            double cx = Math.Cos(euler.x * rad), sx = Math.Sin(euler.x * rad);
-            double cy = Math.Cos(euler.y * rad), sy = Math.Sin(euler.y * rad);
-            double cz = Math.Cos(euler.z * rad), sz = Math.Sin(euler.z * rad);
-            Quaternion q;
-            q.x = (float)(cy * sx * cz + sy * cx * sz);
-            q.y = (float)(sy * cx * cz - cy * sx * sz);
-            q.z = (float)(cy * cx * sz - sy * sx * cz);
-            q.w = (float)(cy * cx * cz + sy * sx * sz);
-            return q;
         }
     }
 
