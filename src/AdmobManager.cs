@@ -125,7 +125,7 @@ public class AdmobManager : MonoBehaviour {
             //上报本地广告信息
             AdmobModel adm = getReportServerAdmobModel();
             if (adm.bannerId != null) {
-                GameManager.netManager.reportServerAdmobInfo(adm.bannerId, adm.interstitialId, Util.getDeivceID());
+                GameManager.netManager.reportServerAdmobInfo(adm.bannerId, adm.interstitialId, Util.getDeviceID());
             }
         }
     }

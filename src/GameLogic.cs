@@ -130,7 +130,7 @@ public class GameLogic : MonoBehaviour
 	}
 	
 	public void setMaxGameDay(int day){		
-		strMaxGameDays = Util.getEncryptDES_IntToStringe(day);
+		strMaxGameDays = Util.getEncryptDES_IntToString(day);
 	}	
 	#endregion
 	
@@ -145,7 +145,7 @@ public class GameLogic : MonoBehaviour
 	}
 	
 	public void setPassDay(int passDay){
-		strPassDays = Util.getEncryptDES_IntToStringe(passDay);
+		strPassDays = Util.getEncryptDES_IntToString(passDay);
 	}
 	
 	public void addPassDay(int addDay){

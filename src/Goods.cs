@@ -36,7 +36,7 @@ public class Goods : MonoBehaviour {
 	}
     public void setCurrentPrice(int cp)
     {
-        strCurrentPrice = Util.getEncryptDES_IntToStringe(cp);
+        strCurrentPrice = Util.getEncryptDES_IntToString(cp);
     }
     public int getCurrentPrice()
     {

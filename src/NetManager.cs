@@ -122,7 +122,7 @@ public class NetManager : MonoBehaviour
         url = url.Replace("@p1@", money.ToString());
         url = url.Replace("@p2@", health.ToString());
         url = url.Replace("@p3@", "-1");
-        url = url.Replace("@p4@", Util.getDeivceID());
+        url = url.Replace("@p4@", Util.getDeviceID());
         string encode_name = WWW.EscapeURL(name, System.Text.Encoding.UTF8);
         url = url.Replace("@p5@", encode_name);
         url = url + "&c=" + Util.getRandomInt(0, 300);
@@ -173,7 +173,7 @@ public class NetManager : MonoBehaviour
         url = url.Replace("@p1@", money.ToString());
         url = url.Replace("@p2@", health.ToString());
         url = url.Replace("@p3@", "-1");
-        url = url.Replace("@p4@", Util.getDeivceID());
+        url = url.Replace("@p4@", Util.getDeviceID());
         string encode_name = WWW.EscapeURL(name, System.Text.Encoding.UTF8);
         url = url.Replace("@p5@", encode_name);
         url = url + "&c=" + Util.getRandomInt(0, 300);

@@ -78,7 +78,7 @@ public class Player {
 
     public void setCash(int cash)
     {
-        strCash = Util.getEncryptDES_IntToStringe(cash);
+        strCash = Util.getEncryptDES_IntToString(cash);
     }
     public int getCash()
     {
@@ -91,7 +91,7 @@ public class Player {
     }
     public void setHealth(int health)
     {
-        strHealth = Util.getEncryptDES_IntToStringe(health);
+        strHealth = Util.getEncryptDES_IntToString(health);
     }
     public int getHealth()
     {
@@ -104,7 +104,7 @@ public class Player {
     }
     public void setDebt(int debt)
     {
-        strDebt = Util.getEncryptDES_IntToStringe(debt);
+        strDebt = Util.getEncryptDES_IntToString(debt);
     }
 
     public int getDebt()
@@ -120,7 +120,7 @@ public class Player {
     }
     public void setDeposit(int Deposit)
     {
-        strDeposit = Util.getEncryptDES_IntToStringe(Deposit);
+        strDeposit = Util.getEncryptDES_IntToString(Deposit);
     }
 
     public int getDeposit()
@@ -136,7 +136,7 @@ public class Player {
     }
     public void setStoreCapacity(int StoreCapacity)
     {
-        strStoreCapacity = Util.getEncryptDES_IntToStringe(StoreCapacity);
+        strStoreCapacity = Util.getEncryptDES_IntToString(StoreCapacity);
     }
 
     public int getStoreCapacity()

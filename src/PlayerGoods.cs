@@ -22,7 +22,7 @@ public class PlayerGoods : Goods
     /// 玩家具有某种货物后，可以动态改变货物獲得數量
     /// </summary>
     /// <param name="amount"></param>
-    public void setAmount(int amount) { strAmount = Util.getEncryptDES_IntToStringe(amount); }
+    public void setAmount(int amount) { strAmount = Util.getEncryptDES_IntToString(amount); }
     /// <summary>
     /// 玩家具有某种货物后，可以动态改变货物獲得數量
     /// </summary>

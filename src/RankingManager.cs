@@ -38,7 +38,7 @@ public class RankingManager : MonoBehaviour
 	public void writeLocalRanking(Player player)
 	{
 		List<Ranking> localRankingList = getLocalRankingList (false);
-		addRankingToList (localRankingList, 0, player.getMoney (), player.getHealth (), 0, Ranking.getRankingMs(player.isAlive(), player.getMoney()), Util.getDeivceID (), Player.userName);
+		addRankingToList (localRankingList, 0, player.getMoney (), player.getHealth (), 0, Ranking.getRankingMs(player.isAlive(), player.getMoney()), Util.getDeviceID (), Player.userName);
 		//排序
 		for (int i=0; i<localRankingList.Count; i++)
 		{
@@ -188,7 +188,7 @@ public class RankingManager : MonoBehaviour
 				r.REPUTATION_NAME = xn.Attributes ["REPUTATION_NAME"].Value;
 				r.NAME = xn.Attributes ["NAME"].Value;
 				r.DEVICE_ID = xn.Attributes ["DEVICE_ID"].Value;
-				if(r.DEVICE_ID.Equals(Util.getDeivceID())){
+				if(r.DEVICE_ID.Equals(Util.getDeviceID())){
 					r.isMe = true;
 				}else{
 					r.isMe = false;

@@ -54,7 +54,7 @@ public class Util
     /// <summary>
     /// 整数加密成Base64字符串
     /// </summary>
-    public static string getEncryptDES_IntToStringe(int value)
+    public static string getEncryptDES_IntToString(int value)
     {
         byte[] data = Encoding.UTF8.GetBytes(value.ToString());
         using (DES des = createDES())
@@ -129,7 +129,7 @@ public class Util
         return dip * Screen.dpi / 160f;
     }
 
-    public static string getDeivceID()
+    public static string getDeviceID()
     {
         return AndroidInterface.DEVICE_ID;
     }
