@@ -73,12 +73,12 @@ public class AudioManager : MonoBehaviour
      */
     public float getAudiosTimeLength(List<AudioClip> acs)
     {
-        float tltalLength = 0;
+        float totalLength = 0;
         for (int i = 0; i < acs.Count; i++)
         {
-            tltalLength += acs[i].length;
+            totalLength += acs[i].length;
         }
-        return tltalLength;
+        return totalLength;
     }
 
     public IEnumerator DelayPlayAudioVoice(AudioClip ac, float delay, bool isRecord)
@@ -185,11 +185,11 @@ public class AudioManager : MonoBehaviour
     // 设置音乐源的音量,取值范围为0-1  
     public void setAudioVolume(string audioSourceParent, float volume)
     {
-        AudioSource audioScource = GameObject.Find(audioSourceParent).GetComponent<AudioSource>();
+        AudioSource audioSource = GameObject.Find(audioSourceParent).GetComponent<AudioSource>();
 
-        if (audioScource != null)
+        if (audioSource != null)
         {
-            audioScource.volume = volume;
+            audioSource.volume = volume;
         }
 
     }

@@ -24,8 +24,8 @@ public class BankGetMoneyEnable : MonoBehaviour
         // player.
         if (GameManager.gameLogic != null) 
         {
-            GameObject UIScrollBarOpject = GameObject.Find("Slider_Get_Money");
-            if (UIScrollBarOpject != null)
+            GameObject sliderObject = GameObject.Find("Slider_Get_Money");
+            if (sliderObject != null)
             {
                 GameObject.Find("Slider_Get_Money").GetComponent<UISlider>().value = 1f;
             }

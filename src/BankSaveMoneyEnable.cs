@@ -23,8 +23,8 @@ public class BankSaveMoneyEnable : MonoBehaviour {
         // Does nothing until GameManager.gameLogic exists, because the cash comes from its player.
         if (GameManager.gameLogic != null)
         {
-            GameObject  UIScrollBarOpject = GameObject.Find("Slider_Save_Money");
-            if (UIScrollBarOpject != null)
+            GameObject  sliderObject = GameObject.Find("Slider_Save_Money");
+            if (sliderObject != null)
             { 
                 GameObject.Find("Slider_Save_Money").GetComponent<UISlider>().value = 1f; 
             }

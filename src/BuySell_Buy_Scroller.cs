@@ -20,7 +20,7 @@ public class BuySell_Buy_Scroller : MonoBehaviour
     /// The slider's range is the smaller of canBuyGoodsAmount and twice
     /// canBuyGoodsAmountUseForBuyScroller. With 50 and 20 the range is 40; with 30 and 20 it is 30.
     /// </summary>
-    public static int getScorllTotalAmount()
+    public static int getScrollTotalAmount()
     {
         int totalAmount = 0;
         int scrollAmount = GameManager.gameLogic.getPlayer().canBuyGoodsAmountUseForBuyScroller(GameManager.gameLogic.getPlayer().iWantBuyGoodsId);
@@ -34,7 +34,7 @@ public class BuySell_Buy_Scroller : MonoBehaviour
         if (GameManager.gameLogic != null)
         {
 
-            int scrollTotalAmount = getScorllTotalAmount();
+            int scrollTotalAmount = getScrollTotalAmount();
             // Truncated toward zero, so 0.5 of 7 gives 3.
             int scrollAmount = (int)(scrollTotalAmount * slider.value);
             GameManager.gameLogic.getPlayer().setWantBuyAmount(scrollAmount);

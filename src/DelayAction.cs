@@ -7,14 +7,14 @@ public class DelayAction : MonoBehaviour {
     public float m_delayDestoryTime;
 	// Use this for initialization
 	void Start () {        
-        StartCoroutine("DestoryMe");
+        StartCoroutine("DestroyMe");
 	}
 	
 	// Update is called once per frame
 	void Update () {
 	    
 	}
-    IEnumerator DestoryMe()
+    IEnumerator DestroyMe()
     {
         yield return new WaitForSeconds(m_delayDestoryTime);
         Destroy(this.gameObject);

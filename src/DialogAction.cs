@@ -66,9 +66,9 @@ public class DialogAction : MonoBehaviour {
 	public static void doInteractionEventNormal(GameEventInteraction gei) {
 		//---------------金錢---------------
 		if(gei.getCash() != 0) {
-			int needRetrun = GameManager.gameLogic.getPlayer().getDebtWithaddCash(gei.getCash());
-			GameManager.gameLogic.getPlayer().addDebt(needRetrun);
-			GameManager.gameLogic.getPlayer().addCash(gei.getCash() + needRetrun);
+			int needReturn = GameManager.gameLogic.getPlayer().getDebtWithaddCash(gei.getCash());
+			GameManager.gameLogic.getPlayer().addDebt(needReturn);
+			GameManager.gameLogic.getPlayer().addCash(gei.getCash() + needReturn);
 		}
 		
 		//---------------健康---------------
@@ -125,8 +125,8 @@ public class DialogAction : MonoBehaviour {
 	public static void doEventNormal(GameEvent gameEvent) {
 		//---------------金錢---------------
 		if(gameEvent.getCash() != 0) {
-			int needRetrun = GameManager.gameLogic.getPlayer().getDebtWithaddCash(gameEvent.getCash());
-			GameManager.gameLogic.getPlayer().addDebt(needRetrun);
+			int needReturn = GameManager.gameLogic.getPlayer().getDebtWithaddCash(gameEvent.getCash());
+			GameManager.gameLogic.getPlayer().addDebt(needReturn);
 			GameManager.gameLogic.getPlayer().addCash(gameEvent.getCash());
 		}
 		

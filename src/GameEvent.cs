@@ -30,7 +30,7 @@ public class GameEvent {
     public int goodsID;
     public int number;
 
-    public string good_bay_thing;
+    public string good_bad_thing;
 
     public string Story2;
 
@@ -147,7 +147,7 @@ public class GameEvent {
                 eg.Title = node.Attributes["title"].Value;
                 eg.Story = node.Attributes["story"].Value;
                 eg.Story = Util.encodeContent(eg.Story);
-                eg.good_bay_thing = node.Attributes["good_bad"].Value.Trim();
+                eg.good_bad_thing = node.Attributes["good_bad"].Value.Trim();
                 eg.Pic = node.Attributes["pic"].Value;
                 eg.Audio = node.Attributes["audio"].Value;
                 eg.Name = node.Attributes["name"].Value;
@@ -193,7 +193,7 @@ public class GameEvent {
         eg.Title = node.Attributes["title"].Value;
         eg.Story = node.Attributes["story"].Value;
         eg.Story = Util.encodeContent(eg.Story);
-        eg.good_bay_thing = node.Attributes["good_bad"].Value.Trim();
+        eg.good_bad_thing = node.Attributes["good_bad"].Value.Trim();
         eg.Pic = node.Attributes["pic"].Value;
         eg.Audio = node.Attributes["audio"].Value;
         eg.Name = node.Attributes["name"].Value;
@@ -469,7 +469,7 @@ public class GameEvent {
     }
 
     public Boolean isShareEvent() {
-        if (good_bay_thing.Equals("share")) {
+        if (good_bad_thing.Equals("share")) {
             return true;
         }
         return false;

@@ -545,9 +545,9 @@ public class GameLogic : MonoBehaviour
 		
 		
 		foreach(GameEvent e in ListAllEvent){			
-			if(e.good_bay_thing.Equals("good")){
+			if(e.good_bad_thing.Equals("good")){
 				listGoodEvent.Add(e);
-			}else if(e.good_bay_thing.Equals("bad")){
+			}else if(e.good_bad_thing.Equals("bad")){
 				listBadEvent.Add(e);
 			}
 		}
@@ -1046,7 +1046,7 @@ public class GameLogic : MonoBehaviour
 			
 			int iWantBuyAmount = getPlayer().getWantBuyAmount();
 									
-			float groupcount = mxamount==0?1:(BuySell_Buy_Scroller.getScorllTotalAmount()*1f);
+			float groupcount = mxamount==0?1:(BuySell_Buy_Scroller.getScrollTotalAmount()*1f);
 			
 			float rate = (mxamount*1f)/groupcount;
 			GameObject.Find("Slider_BuySell_Buy").GetComponent<UISlider>().value = rate;

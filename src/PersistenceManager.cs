@@ -73,8 +73,8 @@ public class PersistenceManager : MonoBehaviour
     public const string TCFSJ_UPLOAD_RANKING_DATE_MONEY = "TCFSJ_UPLOAD_RANKING_DATE_MONEY";
     public const string TCFSJ_UPLOAD_RANKING_DATE_HEALTH = "TCFSJ_UPLOAD_RANKING_DATE_HEALTH";
 
-    public const string TCFSJ_RINKING_SERVER_FILE_SYSTEM_FILE = "server_ranking.xml";
-    public const string TCFSJ_RINKING_LOCAL_FILE_SYSTEM_FILE = "local_ranking.xml";
+    public const string TCFSJ_RANKING_SERVER_FILE_SYSTEM_FILE = "server_ranking.xml";
+    public const string TCFSJ_RANKING_LOCAL_FILE_SYSTEM_FILE = "local_ranking.xml";
 
 
     //TCFSJ 2012.12.26

@@ -86,7 +86,7 @@ public class RankingManager : MonoBehaviour
 			xml += "></ranking>";
 		}
 		xml += "</Root>";
-		PersistenceManager.writeStringToFileSystem(PersistenceManager.TCFSJ_RINKING_LOCAL_FILE_SYSTEM_FILE, xml);
+		PersistenceManager.writeStringToFileSystem(PersistenceManager.TCFSJ_RANKING_LOCAL_FILE_SYSTEM_FILE, xml);
 	}
 
 	/// <summary>
@@ -124,7 +124,7 @@ public class RankingManager : MonoBehaviour
 		List<Ranking> ranking = new List<Ranking> ();
 
 		try {
-			string backXml = FileUtil.readTxt(PersistenceManager.TCFSJ_RINKING_LOCAL_FILE_SYSTEM_FILE);
+			string backXml = FileUtil.readTxt(PersistenceManager.TCFSJ_RANKING_LOCAL_FILE_SYSTEM_FILE);
             int limit = PersistenceManager.getParamIntNullForConfig("LOCALHOST_RANKING_LIMIT") - 1;
             int len = 0;
 			if (backXml != null) {
@@ -169,7 +169,7 @@ public class RankingManager : MonoBehaviour
 	{
 		List<Ranking> ranking = new List<Ranking> ();
 		
-		string backXml = FileUtil.readTxt(PersistenceManager.TCFSJ_RINKING_SERVER_FILE_SYSTEM_FILE);
+		string backXml = FileUtil.readTxt(PersistenceManager.TCFSJ_RANKING_SERVER_FILE_SYSTEM_FILE);
 
 		if (backXml != null) {
 			XmlDocument doc = new XmlDocument ();

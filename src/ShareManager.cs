@@ -180,8 +180,8 @@ public class ShareManager : MonoBehaviour {
     {
         String channel = ConfigManager.getParams("RELEASE_CHANNEL");
         int iClose = PersistenceManager.getParamIntNullForConfig("CLOSE_SHARE_" + channel);
-        int currentVerison = PersistenceManager.getParamIntNullForConfig("GAME_ENGINE_VERSION");
-        if (iClose != currentVerison)
+        int currentVersion = PersistenceManager.getParamIntNullForConfig("GAME_ENGINE_VERSION");
+        if (iClose != currentVersion)
         {
             return true;
         }
