@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class ConfigManager : MonoBehaviour {
 
-    public const int UN_INIT_NUMBER = -2147483648;
+    public const int UN_INIT_NUMBER = int.MinValue;
     public const string EVENT_CONFIG_CASH_GOODS_TAG = "|goods";
     public const string EVENT_CONFIG_CASH_LEFT_MIN_TAG = "|left_min";
     public const string TCFSJ_GAME_EVENT_FILENAME = "game_event";
@@ -32,7 +32,7 @@ public class ConfigManager : MonoBehaviour {
         param = new Hashtable();
 
         TextAsset asset = (TextAsset)Resources.Load("Data/config");
-        loadParams(asset.text.ToString().Trim());
+        loadParams(asset.text.Trim());
     }
 
     public void loadParams(string xml)

@@ -516,7 +516,7 @@ public class GameLogic : MonoBehaviour
 		
 		if(version==-1){
 			TextAsset goodtextAsset = (TextAsset) Resources.Load("Data/game_goods");
-			string strGoods = goodtextAsset.text.ToString().Trim();
+			string strGoods = goodtextAsset.text.Trim();
 	        ListGoods = Goods.parseXML(strGoods);	
 		}else{
 			//从终端存储里并去文件
@@ -536,7 +536,7 @@ public class GameLogic : MonoBehaviour
 		int version = PersistenceManager.getParamInt("TCFSJ_CURRENT_GAME_CONFIG_VERSION",-1);
 		if(version==-1){
 			TextAsset eventtextAsset = (TextAsset) Resources.Load("Data/game_event");
-			string strEvents = eventtextAsset.text.ToString().Trim();
+			string strEvents = eventtextAsset.text.Trim();
 			ListAllEvent = GameEvent.parseXML(strEvents);
 		}else{
 			string strEvents = PersistenceManager.readStringFromFileSystem("game_event_"+version+".xml");

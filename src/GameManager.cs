@@ -623,7 +623,7 @@ public class GameManager : MonoBehaviour
         if (currentGameConfigVersionInt == -1)
         {
             TextAsset data = (TextAsset)Resources.Load("Data/game_common");
-            string xmldata = data.text.ToString().Trim();
+            string xmldata = data.text.Trim();
             configManager.loadParams(xmldata);
         }
         else

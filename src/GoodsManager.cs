@@ -18,7 +18,7 @@ public class GoodsManager : MonoBehaviour
     {
         goods = new List<GoodsModel>();
         TextAsset data = (TextAsset)Resources.Load("Data/goods");
-        xmldata = data.text.ToString().Trim();
+        xmldata = data.text.Trim();
         XmlNodeList node = GetAllData();
         foreach (XmlNode xe in node)
         {

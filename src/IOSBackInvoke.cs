@@ -6,7 +6,7 @@ public class IOSBackInvoke : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        base.name = "UGameObject";
+        name = "UGameObject";
         UnityIOSKit.Init();
     }
    

@@ -43,7 +43,7 @@ public class ShareManager : MonoBehaviour {
         String channel = PersistenceManager.getParamNullForConfig("RELEASE_CHANNEL");
         String shareUrl = String.Empty;
         shareUrl = PersistenceManager.getParamNullForConfig("SHARE_SDK_SHARE_URL_ANDROID_" + channel);
-        content["type"] = "" + Convert.ToString((int)ContentType.Mult); 
+        content["type"] = Convert.ToString((int)ContentType.Mult); 
         content["musicUrl"] = PersistenceManager.getParamNullForConfig("SHARE_SDK_MUSIC_URL");
         content["site"] = PersistenceManager.getParamNullForConfig("SHARE_SDK_SITE");
         content["siteUrl"] = shareUrl;
@@ -82,7 +82,7 @@ public class ShareManager : MonoBehaviour {
         content["title"] = "测试标题"; 
         content["description"] = "test description";
         content["url"] = "http://sharesdk.cn";
-        content["type"] = "" + Convert.ToString((int)ContentType.Mult); 
+        content["type"] = Convert.ToString((int)ContentType.Mult); 
         content["siteUrl"] = "http://sharesdk.cn";
         content["site"] = "ShareSDK";
         content["musicUrl"] = "http://mp3.mwap8.com/destdir/Music/2009/20090601/ZuiXuanMinZuFeng20090601119.mp3";
