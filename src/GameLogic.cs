@@ -1011,11 +1011,11 @@ public class GameLogic : MonoBehaviour
 			Goods g = getSellGoodsById(getPlayer().iWantSellGoodsId);
 			GameObject.Find("Label_BuySell_Sell_Goods_Price_Value").GetComponent<UILabel>().text = g.getCurrentPrice().ToString();
 			
-			int employ = (g.getCurrentPrice()-pg.getCurrentPrice())*maxAmount;
-			if(employ>0){
-				GameObject.Find("Label_Slider_BuySell_Cost").GetComponent<UILabel>().text = PersistenceManager.getParamNullForConfig("WORD_SALES")+":"+(g.getCurrentPrice()*maxAmount)+"  "+PersistenceManager.getParamNullForConfig("WORD_PROFIT")+":[00D200]"+employ+"[-]";
+			int earn = (g.getCurrentPrice()-pg.getCurrentPrice())*maxAmount;
+			if(earn>0){
+				GameObject.Find("Label_Slider_BuySell_Cost").GetComponent<UILabel>().text = PersistenceManager.getParamNullForConfig("WORD_SALES")+":"+(g.getCurrentPrice()*maxAmount)+"  "+PersistenceManager.getParamNullForConfig("WORD_PROFIT")+":[00D200]"+earn+"[-]";
 			}else{
-				GameObject.Find("Label_Slider_BuySell_Cost").GetComponent<UILabel>().text = PersistenceManager.getParamNullForConfig("WORD_SALES")+":"+(g.getCurrentPrice()*maxAmount)+"  "+PersistenceManager.getParamNullForConfig("WORD_PROFIT")+":[FF0000]"+employ+"[-]";
+				GameObject.Find("Label_Slider_BuySell_Cost").GetComponent<UILabel>().text = PersistenceManager.getParamNullForConfig("WORD_SALES")+":"+(g.getCurrentPrice()*maxAmount)+"  "+PersistenceManager.getParamNullForConfig("WORD_PROFIT")+":[FF0000]"+earn+"[-]";
 			}
 		}else{			
 			GameObject.Find("Label_BuySell_Sell_Goods_Price_Value").GetComponent<UILabel>().text = PersistenceManager.getParamNullForConfig("WORD_NO_GOODS_MARKET");			
