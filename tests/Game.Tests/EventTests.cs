@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Job 13: the events met on travel, applied at Dialog OK.</summary>
+    /// <summary>The events met on travel, applied at Dialog OK.</summary>
     public class EventTests
     {
         static Play travelTo(string[] events, params string[] settings)

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 5 to 16: a whole game, from the start.</summary>
+    /// <summary>A whole game, from the start.</summary>
     public class GameTests
     {
         [Fact]

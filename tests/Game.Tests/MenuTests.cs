@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 1, 17 to 23: the menus and the plug-in jobs.</summary>
+    /// <summary>The menus and the plug-ins.</summary>
     public class MenuTests
     {
         [Fact]

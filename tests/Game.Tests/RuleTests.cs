@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The rules the jobs rest on.</summary>
+    /// <summary>The rules the game rests on.</summary>
     public class RuleTests
     {
         static Play started()

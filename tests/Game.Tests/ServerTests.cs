@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The jobs that talk to the game's server (the stand-in, started in the test on the configured port).</summary>
+    /// <summary>What talks to the game's server (the stand-in, started in the test on the configured port).</summary>
     public sealed class ServerRun : IDisposable
     {
         public readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-tests", "server-" + Guid.NewGuid().ToString("N"));
